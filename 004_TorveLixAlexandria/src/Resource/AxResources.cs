@@ -1,0 +1,50 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Resources;
+
+using TorveLix.Alexandria.Resource.Image;
+
+namespace TorveLix.Alexandria.Resource {
+	public class AxResources {
+		static AxResources _instance;
+		/// <summary>
+		/// All resources are read from the assembly that contains this class.
+		/// </summary>
+		Assembly _assembly = typeof(AxResources).Assembly;
+		
+		R_Image _image;
+		
+		public Assembly Assembly {
+			get { return _assembly; }
+		}
+		
+		public static AxResources Instance {
+			// _instance is never assigned in this class.
+			get { return _instance; }
+		}
+		
+		public System.Drawing.Image GetImage(Type type, string name) {
+			// GetManifestResourceStream returns null when no resource has that name, and
+			// Image.FromStream then throws.
+			Stream stream = Assembly.GetManifestResourceStream(type.Namespace + "." + name);
+			return System.Drawing.Image.FromStream(stream);
+		}
+		
+		public R_Image Image {
+			get { 
+				// Created on first access.
+				if (_image == null) _image = new R_Image();
+				return _image;
+			}
+		}
+		
+		public static ResourceManager 	ResourceManager;
+		
+		public static System.Drawing.Image ChevronUp;
+		public static System.Drawing.Image ChevronDn;
+		public static System.Drawing.Image ChevronLt;
+		public static System.Drawing.Image ChevronRt;
+	}
+}
