@@ -1,5 +1,4 @@
 namespace TorveLix.Alexandria.Generic.Events {
-  using TorveLix.Alexandria.Data;
 
   /// <summary>
   /// Handler receiving change arguments.
