@@ -114,6 +114,7 @@ namespace TorveLix.Alexandria.Drawing {
 			// A non-invertible matrix leaves the current values as they are.
 			if (_matrix.IsInvertible) {
 				Matrix inverse = _matrix.Clone();
+				inverse.Invert();
 				Point[] destinationPoints = {
 					new Point(     1,      0 ),
 					new Point(     0,      1 ),
@@ -121,8 +122,8 @@ namespace TorveLix.Alexandria.Drawing {
 					new Point(     0,     -1 )
 			    };
 
-				// Each unit direction is mapped through the matrix. For example, a horizontal flip
-				// sends (1,0) to (-1,0), so Right takes the source's Left.
+				// Each unit direction is mapped through the inverse of the matrix. For example, a
+				// horizontal flip sends (1,0) to (-1,0), so Right takes the source's Left.
 				inverse.TransformVectors(destinationPoints);
 				
 				Right   = GetResourceForPoint(destinationPoints[0]);

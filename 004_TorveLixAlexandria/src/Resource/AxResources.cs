@@ -8,7 +8,7 @@ using TorveLix.Alexandria.Resource.Image;
 
 namespace TorveLix.Alexandria.Resource {
 	public class AxResources {
-		static AxResources _instance;
+		static AxResources _instance = new AxResources();
 		/// <summary>
 		/// All resources are read from the assembly that contains this class.
 		/// </summary>
@@ -21,7 +21,6 @@ namespace TorveLix.Alexandria.Resource {
 		}
 		
 		public static AxResources Instance {
-			// _instance is never assigned in this class.
 			get { return _instance; }
 		}
 		
@@ -42,9 +41,9 @@ namespace TorveLix.Alexandria.Resource {
 		
 		public static ResourceManager 	ResourceManager;
 		
-		public static System.Drawing.Image ChevronUp;
-		public static System.Drawing.Image ChevronDn;
-		public static System.Drawing.Image ChevronLt;
-		public static System.Drawing.Image ChevronRt;
+		public static System.Drawing.Image ChevronUp = Instance.GetImage(typeof(AxResources), "ChevronUp.png");
+		public static System.Drawing.Image ChevronDn = Instance.GetImage(typeof(AxResources), "ChevronDn.png");
+		public static System.Drawing.Image ChevronLt = Instance.GetImage(typeof(AxResources), "ChevronLt.png");
+		public static System.Drawing.Image ChevronRt = Instance.GetImage(typeof(AxResources), "ChevronRt.png");
 	}
 }
