@@ -12,11 +12,8 @@ using NCvs.Logic;
 using Core.Gui;
 
 using NCvs.Gui;
-using Core.Gui.TreeNodes;
 
 using Core.AddIns;
-using Core.AddIns.TreeFactory;
-using Core.AddIns.Attributes;
 
 using NCvsLocalView.View;
 

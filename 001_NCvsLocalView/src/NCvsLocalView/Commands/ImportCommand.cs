@@ -12,7 +12,6 @@ using Core.Gui;
 using NCvs.Gui;
 using NCvs.Gui.Dialogs;
 
-using Core.Gui.TreeNodes;
 using CoreProperties = Core.Properties;
 using Core.AddIns;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Core.AddIns;
-using Core.AddIns.Codons;
 using Core.Gui;
 using Core.Util;
 using NCvs;
@@ -240,9 +239,9 @@ namespace NCvsLocalView.View
                 TreeNode node = new TreeNode(drive.Substring(0, drive.Length - 1));
                 Nodes.Add(node);
                 node.Nodes.Add(new TreeNode(""));
-				// Only the C drive is expanded and selected at start, which fills the file list
-				// through the selection handler.
-				if (drive == "C:\\") {
+				// Only the C drive, or the root of a Unix file system, is expanded and selected at
+				// start, which fills the file list through the selection handler.
+				if (drive == "C:\\" || drive == "/") {
 					node.Expand();
 					SelectedNode = node;
 				}

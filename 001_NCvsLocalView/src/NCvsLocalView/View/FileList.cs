@@ -3,8 +3,6 @@ using System.IO;
 using System.Drawing;
 using System.Windows.Forms;
 using Core.AddIns;
-using Core.AddIns.Codons;
-using Core.Services;
 using Core.Gui;
 using Core.Util;
 using NCvs;

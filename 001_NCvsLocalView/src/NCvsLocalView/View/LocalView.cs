@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Core.AddIns;
-using Core.AddIns.Codons;
 using Core.Gui;
 using NCvs;
 using NCvs.Gui;
@@ -62,7 +61,8 @@ namespace NCvsLocalView.View
 		}
 		
 		private void DirectorySelected(object sender, TreeViewEventArgs e) {
-			WorkbenchWindow.Title = filetree.NodePath;
+			// Under Mono the selection made while the view is built comes before any window is set.
+			if (WorkbenchWindow != null) WorkbenchWindow.Title = filetree.NodePath;
 			// A trailing separator is added so the path names a folder even for a bare drive such
 			// as "C:".
 			filelister.ShowFilesInPath(filetree.NodePath+System.IO.Path.DirectorySeparatorChar);

@@ -3,16 +3,11 @@ using System.Windows.Forms;
 using System.Drawing;
 
 using Core.AddIns.Modules;
-using Core.Services;
 using Core.Properties;
 
 using Core.Gui;
-using Core.Gui.Templates;
 
 using Core.AddIns;
-using Core.AddIns.Conditions;
-using Core.AddIns.TreeFactory;
-using Core.AddIns.Attributes;
 
 using NCvs.Gui.Dialogs;
 

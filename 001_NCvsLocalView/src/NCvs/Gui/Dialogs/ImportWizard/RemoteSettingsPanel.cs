@@ -4,15 +4,10 @@ using System.Drawing;
 
 using Core.AddIns.Modules;
 using Core.Properties;
-using Core.Services;
 
 using Core.Gui;
-using Core.Gui.Templates;
 
 using Core.AddIns;
-using Core.AddIns.Conditions;
-using Core.AddIns.TreeFactory;
-using Core.AddIns.Attributes;
 
 using NCvs.Gui.Dialogs;
 

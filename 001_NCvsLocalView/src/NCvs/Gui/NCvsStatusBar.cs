@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace NCvs.Gui
+{
+	/// <summary>
+	/// The status bar at the foot of a view.
+	/// </summary>
+	public class NCvsStatusBar : StatusBar
+	{
+	}
+}

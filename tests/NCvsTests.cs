@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Core.Gui;
+using NCvs;
+using NCvs.Gui;
+using NCvsLocalView.View;
+using Xunit;
+
+namespace Tests
+{
+	public class NCvsTests
+	{
+		[Fact]
+		public void TheStartOpensTheMainWindowWithALocalViewOfTheRoot()
+		{
+			TreeNode selected = null;
+			Exception failure = null;
+			EventHandler idle = null;
+			idle = delegate {
+				Application.Idle -= idle;
+				Form mainWindow = (Form)WorkspaceSingleton.Workspace;
+				try {
+					LocalView view = mainWindow.MdiChildren.Single().Controls.OfType<LocalView>().Single();
+					selected = (TreeNode)view.Controls.OfType<DirectoryTree>().Single().SelectedNode.Clone();
+				} catch (Exception e) {
+					failure = e;
+				}
+				mainWindow.Close();
+			};
+			Application.Idle += idle;
+			NCvsMain.Main();
+			if (failure != null) throw failure;
+
+			Assert.Equal("", selected.Text);
+			Assert.Contains(selected.Nodes.Cast<TreeNode>(), node => node.Text == "tmp");
+		}
+	
+		[Fact]
+		public void TheFileListMenuShowsViewOnlyWhileAFileIsSelected()
+		{
+			FileList list = new FileList();
+			list.CreateControl();
+			list.Items.Add(new FileList.FileListItem(Path.GetTempFileName()));
+			Assert.False(list.ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "View").Visible);
+			list.Items[0].Selected = true;
+			Assert.True(list.ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "View").Visible);
+		}
+	}
+}
