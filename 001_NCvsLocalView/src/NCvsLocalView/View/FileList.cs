@@ -218,9 +218,10 @@ namespace NCvsLocalView.View
 						}
 					}
 				}
-				// A file whose time differs from the timestamp in its entry is marked changed;
-				// files with no entry are never marked.
-				if (fileListItem.Entry!=null && File.GetLastAccessTime(file)!=fileListItem.Entry.TimeStamp) {
+				// A file whose modification time, to the whole second, differs from the timestamp
+				// in its entry is marked changed; files with no entry are never marked.
+				DateTime written = File.GetLastWriteTimeUtc(file);
+				if (fileListItem.Entry!=null && written.AddTicks(-written.Ticks % TimeSpan.TicksPerSecond)!=fileListItem.Entry.TimeStamp) {
 					fileListItem.SetDirty();
 				}
 				Items.Add(fileListItem);

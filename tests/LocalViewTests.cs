@@ -1,0 +1,144 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CVS.Misc;
+using NCvsLocalView.View;
+using Xunit;
+
+namespace Tests
+{
+	public class LocalViewTests
+	{
+		/// <summary>
+		/// Opens the folders of the path one by one in the view's tree, as the user would.
+		/// </summary>
+		public static TreeNode Open(DirectoryTree tree, string path)
+		{
+			TreeNode node = tree.Nodes[0];
+			foreach (string name in path.Split('/').Skip(1)) {
+				node.Expand();
+				node = node.Nodes.Cast<TreeNode>().Single(child => child.Text == name);
+			}
+			return node;
+		}
+
+		static string Status(FileList list, string name)
+		{
+			return list.Items.Cast<ListViewItem>().Single(item => item.Text == name).SubItems[3].Text;
+		}
+
+		[Fact]
+		public void EntriesAreReadFromTheFoldersEntriesFile()
+		{
+			string folder = Cvs.NewFolder();
+			Assert.Null(Entry.RetrieveEntries(folder));
+			Directory.CreateDirectory(Path.Combine(folder, "CVS"));
+			File.WriteAllLines(Path.Combine(folder, "CVS/Entries"), new string[] {
+				"/text.txt/1.2/Sun Dec  6 10:01:02 2026//Tstable",
+				"/image.png/1.1/Sun Dec 13 23:15:10 2026/-kb/",
+				"/merged.c/1.3/Result of merge+Mon Dec 14 08:00:00 2026//",
+				"D/sub////",
+				"D",
+			});
+			Entry[] entries = Entry.RetrieveEntries(folder);
+			Assert.Equal(new[] { "text.txt", "image.png", "merged.c", "sub" }, entries.Select(entry => entry.Name));
+			Entry text = entries[0];
+			Assert.Equal(new object[] { "1.2", "", "stable", "Sun Dec  6 10:01:02 2026", null, false, false },
+				new object[] { text.Revision, text.Options, text.Tag, text.Date, text.Conflict, text.IsBinaryFile, text.IsDirectory });
+			Assert.Equal(new DateTime(2026, 12, 6, 10, 1, 2, DateTimeKind.Utc), text.TimeStamp);
+			Assert.True(entries[1].IsBinaryFile);
+			Assert.Equal("-kb", entries[1].Options);
+			Assert.Equal("Mon Dec 14 08:00:00 2026", entries[2].Conflict);
+			Assert.True(entries[3].IsDirectory);
+		}
+
+		[Fact]
+		public void TheFileListGivesEachFileItsStatus()
+		{
+			string root;
+			string copy = Cvs.CheckOut(out root, "plain.txt", "edited.txt", "gone.txt");
+			File.WriteAllBytes(Path.Combine(copy, "image.png"), new byte[] { 0, 1, 2 });
+			Cvs.Run(copy, root, "add", "-kb", "image.png");
+			Cvs.Run(copy, root, "commit", "-m", "image", "image.png");
+			File.AppendAllText(Path.Combine(copy, "edited.txt"), "edit\n");
+			File.SetLastWriteTimeUtc(Path.Combine(copy, "edited.txt"), DateTime.UtcNow.AddSeconds(5));
+			File.Delete(Path.Combine(copy, "gone.txt"));
+			File.WriteAllText(Path.Combine(copy, "new.txt"), "new\n");
+			File.WriteAllText(Path.Combine(copy, "merged.txt"), "<<<<<<<\n");
+			File.AppendAllText(Path.Combine(copy, "CVS/Entries"), "/merged.txt/1.2/Result of merge+Mon Dec 14 08:00:00 2026//\n");
+
+			LocalView view = new LocalView();
+			DirectoryTree tree = view.Controls.OfType<DirectoryTree>().Single();
+			tree.SelectedNode = Open(tree, copy);
+			FileList list = view.Controls.OfType<FileList>().Single();
+
+			Assert.Equal("Text", Status(list, "plain.txt"));
+			Assert.Equal("Changed", Status(list, "edited.txt"));
+			Assert.Equal("Binary", Status(list, "image.png"));
+			Assert.Equal("Missing", Status(list, "gone.txt"));
+			Assert.Equal("NonCvs file", Status(list, "new.txt"));
+			Assert.Equal("Conflict", Status(list, "merged.txt"));
+			Assert.Equal("1.1.1.1", list.Items.Cast<ListViewItem>().Single(item => item.Text == "plain.txt").SubItems[1].Text);
+		}
+
+		[Fact]
+		public void TheTreeTagsFoldersAndItsMenuFollowsTheNodeUnderTheMouse()
+		{
+			string root;
+			string copy = Cvs.CheckOut(out root, "sub/file.txt", "gone/file.txt");
+			Directory.Delete(Path.Combine(copy, "gone"), true);
+			Directory.CreateDirectory(Path.Combine(copy, "plain"));
+			Directory.CreateDirectory(Path.Combine(copy, ".hidden"));
+			File.SetAttributes(Path.Combine(copy, ".hidden"), FileAttributes.Hidden | FileAttributes.Directory);
+
+			Form form = new Form();
+			LocalView view = new LocalView();
+			form.Controls.Add(view);
+			form.Show();
+			try {
+				DirectoryTree tree = view.Controls.OfType<DirectoryTree>().Single();
+				TreeNode node = Open(tree, copy);
+				Assert.Equal(PathTag.LocalCvsFolder, node.Tag);
+				node.Expand();
+				Assert.Equal(new[] { "gone", "plain", "sub" }, node.Nodes.Cast<TreeNode>().Select(child => child.Text).OrderBy(text => text));
+				Assert.Equal(new object[] { PathTag.MissingFolder, PathTag.LocalFolder, PathTag.LocalCvsFolder },
+					new[] { "gone", "plain", "sub" }.Select(name => node.Nodes.Cast<TreeNode>().Single(child => child.Text == name).Tag));
+
+				Assert.Equal(new[] { "Update", "Commit" }, MenuAt(tree, node));
+				Assert.Equal(new[] { "Import..." }, MenuAt(tree, node.Nodes.Cast<TreeNode>().Single(child => child.Text == "plain")));
+				Assert.Empty(MenuAt(tree, tree.Nodes[0]));
+			} finally {
+				form.Close();
+			}
+		}
+
+		static string[] MenuAt(DirectoryTree tree, TreeNode node)
+		{
+			node.EnsureVisible();
+			Gui.MouseDown(tree, MouseButtons.Right, node.Bounds.X + 2, node.Bounds.Y + 2);
+			return tree.ContextMenu.MenuItems.Cast<MenuItem>().Where(item => item.Visible).Select(item => item.Text).ToArray();
+		}
+	
+		[Fact]
+		public void ViewOpensTheSelectedFileWithNotepad()
+		{
+			string folder = Cvs.NewFolder();
+			File.WriteAllText(Path.Combine(folder, "notepad.exe"), "#!/bin/sh\necho \"$*\" > \"$(dirname \"$0\")/opened\"\n");
+			Process.Start("chmod", "+x " + Path.Combine(folder, "notepad.exe")).WaitForExit();
+			Environment.SetEnvironmentVariable("PATH", folder + ":" + Environment.GetEnvironmentVariable("PATH"));
+			File.WriteAllText(Path.Combine(folder, "read me.txt"), "text");
+
+			FileList list = new FileList();
+			list.CreateControl();
+			list.ShowFilesInPath(folder + "/");
+			list.Items.Cast<ListViewItem>().Single(item => item.Text == "read me.txt").Selected = true;
+			list.ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "View").PerformClick();
+
+			string opened = Path.Combine(folder, "opened");
+			for (int i = 0; i < 100 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
+			Assert.Equal(Path.Combine(folder, "read me.txt"), File.ReadAllText(opened).Trim());
+		}
+	}
+}
