@@ -47,6 +47,16 @@ namespace Tests
 			return Path.Combine(folder, name);
 		}
 
+		/// <summary>
+		/// Saves the one connection that NCvs knows of.
+		/// </summary>
+		public static void SaveConnection(string root)
+		{
+			string settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NCvs");
+			Directory.CreateDirectory(settings);
+			File.WriteAllText(Path.Combine(settings, "Connections.xml"), "<Connections><Connection CvsRepositoryString='" + root + "' ExternalShell='' Password='' /></Connections>");
+		}
+
 		public static string Run(string folder, string root, params string[] arguments)
 		{
 			ProcessStartInfo start = new ProcessStartInfo("cvs", "-d " + root + string.Concat(arguments.Select(a => " \"" + a + "\"")));
