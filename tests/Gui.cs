@@ -43,17 +43,23 @@ namespace Tests
 
 		/// <summary>
 		/// Runs the action, which is to open a modal form; once that form shows, it is handed to
-		/// answer, which must close it.
+		/// answer, which must close it. What answer throws closes the form and is thrown here.
 		/// </summary>
 		public static void Answer(Action action, Action<Form> answer)
 		{
+			Exception failure = null;
 			Timer timer = new Timer();
 			timer.Interval = 100;
 			timer.Tick += delegate {
 				foreach (Form form in Application.OpenForms) {
 					if (form.Modal && form.Visible) {
 						timer.Stop();
-						answer(form);
+						try {
+							answer(form);
+						} catch (Exception e) {
+							failure = e;
+							form.Close();
+						}
 						return;
 					}
 				}
@@ -64,6 +70,7 @@ namespace Tests
 			} finally {
 				timer.Dispose();
 			}
+			if (failure != null) throw failure;
 		}
 
 		/// <summary>

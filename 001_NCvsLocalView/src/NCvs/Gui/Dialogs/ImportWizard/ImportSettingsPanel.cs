@@ -247,7 +247,7 @@ namespace NCvs.Gui.Dialogs.ImportWizard
 
 			this.vendorTagLabel.Text = "Vendor tag :";
 			this.vendorTagLabel.Location = new Point(4, 18);
-			this.vendorTagLabel.Width = 150;
+			this.vendorTagLabel.Width = 90;
 			this.vendorTagLabel.Height = 16;
 			this.vendorTagLabel.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
 
@@ -268,7 +268,7 @@ namespace NCvs.Gui.Dialogs.ImportWizard
 
 			this.relaseTagLabel.Text = "Release tag :";
 			this.relaseTagLabel.Location = new Point(4, 42);
-			this.relaseTagLabel.Width = 150;
+			this.relaseTagLabel.Width = 90;
 			this.relaseTagLabel.Height = 16;
 			this.relaseTagLabel.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
 
