@@ -16,6 +16,13 @@ namespace Tests
 			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", NewFolder());
 		}
 
+		/// <summary>
+		/// The folder of the settings of NCvs.
+		/// </summary>
+		public static string Settings {
+			get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NCvs"); }
+		}
+
 		public static string NewFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "ncvs-" + Path.GetRandomFileName());
@@ -52,9 +59,8 @@ namespace Tests
 		/// </summary>
 		public static void SaveConnection(string root)
 		{
-			string settings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "NCvs");
-			Directory.CreateDirectory(settings);
-			File.WriteAllText(Path.Combine(settings, "Connections.xml"), "<Connections><Connection CvsRepositoryString='" + root + "' ExternalShell='' Password='' /></Connections>");
+			Directory.CreateDirectory(Settings);
+			File.WriteAllText(Path.Combine(Settings, "Connections.xml"), "<Connections><Connection CvsRepositoryString='" + root + "' ExternalShell='' Password='' /></Connections>");
 		}
 
 		public static string Run(string folder, string root, params string[] arguments)
