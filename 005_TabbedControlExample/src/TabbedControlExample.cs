@@ -3,12 +3,11 @@ using System.IO;
 
 using Core.Gui;
 
-using SharpDevelop.Gui;
 using SharpDevelop.DefaultEditor.Gui.Editor;
 
 namespace TabbedControlExample
 {
-	public class TabbedControlExample : TextEditorDisplayBinding {
+	public class TabbedControlExample : TextEditorDisplayBinding, IWindowContent {
 		TabControl tabControl = new TabControl();
 
 		public Control Control {
