@@ -13,9 +13,10 @@ namespace Tests
 	public class NCvsTests
 	{
 		[Fact]
-		public void TheStartOpensTheMainWindowWithALocalViewOfTheRoot()
+		public void TheStartOpensALocalViewOfTheRootAndBrowseOpensAnother()
 		{
 			TreeNode selected = null;
+			int views = 0;
 			Exception failure = null;
 			EventHandler idle = null;
 			idle = delegate {
@@ -24,6 +25,8 @@ namespace Tests
 				try {
 					LocalView view = mainWindow.MdiChildren.Single().Controls.OfType<LocalView>().Single();
 					selected = (TreeNode)view.Controls.OfType<DirectoryTree>().Single().SelectedNode.Clone();
+					mainWindow.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(item => item.Text == "&Browse local folders").PerformClick();
+					views = mainWindow.MdiChildren.Count(child => child.Controls.OfType<LocalView>().Any());
 				} catch (Exception e) {
 					failure = e;
 				}
@@ -35,6 +38,7 @@ namespace Tests
 
 			Assert.Equal("", selected.Text);
 			Assert.Contains(selected.Nodes.Cast<TreeNode>(), node => node.Text == "tmp");
+			Assert.Equal(2, views);
 		}
 	
 		[Fact]
