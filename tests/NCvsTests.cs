@@ -17,6 +17,7 @@ namespace Tests
 		{
 			TreeNode selected = null;
 			int views = 0;
+			string title = null;
 			Exception failure = null;
 			EventHandler idle = null;
 			idle = delegate {
@@ -24,7 +25,10 @@ namespace Tests
 				Form mainWindow = (Form)WorkspaceSingleton.Workspace;
 				try {
 					LocalView view = mainWindow.MdiChildren.Single().Controls.OfType<LocalView>().Single();
-					selected = (TreeNode)view.Controls.OfType<DirectoryTree>().Single().SelectedNode.Clone();
+					DirectoryTree tree = view.Controls.OfType<DirectoryTree>().Single();
+					selected = (TreeNode)tree.SelectedNode.Clone();
+					tree.SelectedNode = LocalViewTests.Open(tree, "/tmp");
+					title = view.Parent.Text;
 					mainWindow.Menu.MenuItems[0].MenuItems.Cast<MenuItem>().Single(item => item.Text == "&Browse local folders").PerformClick();
 					views = mainWindow.MdiChildren.Count(child => child.Controls.OfType<LocalView>().Any());
 				} catch (Exception e) {
@@ -39,6 +43,7 @@ namespace Tests
 			Assert.Equal("", selected.Text);
 			Assert.Contains(selected.Nodes.Cast<TreeNode>(), node => node.Text == "tmp");
 			Assert.Equal(2, views);
+			Assert.Equal("\\tmp", title);
 		}
 	
 		[Fact]
