@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -71,6 +73,22 @@ namespace Tests
 				timer.Dispose();
 			}
 			if (failure != null) throw failure;
+		}
+
+		/// <summary>
+		/// The control's children, theirs, and so on.
+		/// </summary>
+		public static IEnumerable<Control> All(Control control)
+		{
+			return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+		}
+
+		/// <summary>
+		/// Clicks the form's button that bears the text.
+		/// </summary>
+		public static void Press(Form form, string button)
+		{
+			All(form).OfType<Button>().Single(b => b.Text == button).PerformClick();
 		}
 
 		/// <summary>

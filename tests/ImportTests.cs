@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -12,24 +11,14 @@ namespace Tests
 {
 	public class ImportTests
 	{
-		static IEnumerable<Control> All(Control control)
-		{
-			return control.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
-		}
-
 		static TextBoxBase[] Boxes(Form wizard)
 		{
-			return All(wizard).OfType<TextBoxBase>().ToArray();
-		}
-
-		static void Press(Form wizard, string button)
-		{
-			All(wizard).OfType<Button>().Single(b => b.Text == button).PerformClick();
+			return Gui.All(wizard).OfType<TextBoxBase>().ToArray();
 		}
 
 		static Button Finish(Form wizard)
 		{
-			return All(wizard).OfType<Button>().Single(b => b.Text == "Finish");
+			return Gui.All(wizard).OfType<Button>().Single(b => b.Text == "Finish");
 		}
 
 		static ImportCommand Command(string folder)
@@ -61,9 +50,9 @@ namespace Tests
 			string[] first = null;
 			Gui.Answer(Command(source).Run, delegate(Form wizard) {
 				first = Boxes(wizard).Select(box => box.Text).ToArray();
-				Press(wizard, "Next >");
+				Gui.Press(wizard, "Next >");
 				Boxes(wizard)[1].Text = root;
-				Press(wizard, "Next >");
+				Gui.Press(wizard, "Next >");
 				Assert.False(Finish(wizard).Enabled);
 				Boxes(wizard)[0].Text = "The first import";
 				Finish(wizard).PerformClick();
@@ -82,9 +71,9 @@ namespace Tests
 			string root;
 			string source = NewSource(out root);
 			Gui.Answer(Command(source).Run, delegate(Form wizard) {
-				Press(wizard, "Next >");
+				Gui.Press(wizard, "Next >");
 				Boxes(wizard)[1].Text = root;
-				Press(wizard, "Cancel");
+				Gui.Press(wizard, "Cancel");
 			});
 			Assert.False(Directory.Exists(Path.Combine(Path.GetDirectoryName(source), "repository/project")));
 		}
@@ -102,19 +91,19 @@ namespace Tests
 			ImportSettingsPanel settings = new ImportSettingsPanel();
 			settings.CustomizeObject = bag;
 			Assert.True(settings.CanFinished);
-			All(settings).OfType<TextBox>().Last().Text = "";
+			Gui.All(settings).OfType<TextBox>().Last().Text = "";
 			Assert.False(settings.CanFinished);
 
 			RemoteSettingsPanel remote = new RemoteSettingsPanel();
 			remote.CustomizeObject = bag;
 			Assert.False(remote.CanFinished);
-			All(remote).OfType<TextBox>().Last().Text = ":local:/srv/cvsroot";
+			Gui.All(remote).OfType<TextBox>().Last().Text = ":local:/srv/cvsroot";
 			Assert.True(remote.CanFinished);
 
 			LogMessagepanel log = new LogMessagepanel();
 			log.CustomizeObject = bag;
 			Assert.False(log.CanFinished);
-			RichTextBox message = All(log).OfType<RichTextBox>().Single();
+			RichTextBox message = Gui.All(log).OfType<RichTextBox>().Single();
 			message.Text = "x";
 			Assert.False(log.CanFinished);
 			message.Text = "xy";

@@ -41,11 +41,6 @@ namespace Tests
 			Choice(panel, "Plain").SelectedIndex = 1;
 		}
 
-		static void Press(Form dialog, string button)
-		{
-			dialog.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
-		}
-
 		[Fact]
 		public void TheOptionsKeepWhatOkSavesAndNotWhatCancelLeaves()
 		{
@@ -54,13 +49,13 @@ namespace Tests
 
 			Gui.Answer(new OptionsCommand().Run, delegate(Form dialog) {
 				Change(dialog);
-				Press(dialog, "Cancel");
+				Gui.Press(dialog, "Cancel");
 			});
 			Assert.False(File.Exists(Path.Combine(Cvs.Settings, "GlobalProperties.xml")));
 
 			Gui.Answer(new OptionsCommand().Run, delegate(Form dialog) {
 				Change(dialog);
-				Press(dialog, "Finish");
+				Gui.Press(dialog, "Finish");
 			});
 			Assert.Equal(new object[] { false, "Floating Workspace", "German", "Office2000" }, Shown(new ConnectionOptionsPanel()));
 		}
