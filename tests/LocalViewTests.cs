@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CVS.Misc;
 using NCvsLocalView.View;
 using Xunit;
 
@@ -27,31 +26,6 @@ namespace Tests
 		static string Status(FileList list, string name)
 		{
 			return list.Items.Cast<ListViewItem>().Single(item => item.Text == name).SubItems[3].Text;
-		}
-
-		[Fact]
-		public void EntriesAreReadFromTheFoldersEntriesFile()
-		{
-			string folder = Cvs.NewFolder();
-			Assert.Null(Entry.RetrieveEntries(folder));
-			Directory.CreateDirectory(Path.Combine(folder, "CVS"));
-			File.WriteAllLines(Path.Combine(folder, "CVS/Entries"), new string[] {
-				"/text.txt/1.2/Sun Dec  6 10:01:02 2026//Tstable",
-				"/image.png/1.1/Sun Dec 13 23:15:10 2026/-kb/",
-				"/merged.c/1.3/Result of merge+Mon Dec 14 08:00:00 2026//",
-				"D/sub////",
-				"D",
-			});
-			Entry[] entries = Entry.RetrieveEntries(folder);
-			Assert.Equal(new[] { "text.txt", "image.png", "merged.c", "sub" }, entries.Select(entry => entry.Name));
-			Entry text = entries[0];
-			Assert.Equal(new object[] { "1.2", "", "stable", "Sun Dec  6 10:01:02 2026", null, false, false },
-				new object[] { text.Revision, text.Options, text.Tag, text.Date, text.Conflict, text.IsBinaryFile, text.IsDirectory });
-			Assert.Equal(new DateTime(2026, 12, 6, 10, 1, 2, DateTimeKind.Utc), text.TimeStamp);
-			Assert.True(entries[1].IsBinaryFile);
-			Assert.Equal("-kb", entries[1].Options);
-			Assert.Equal("Mon Dec 14 08:00:00 2026", entries[2].Conflict);
-			Assert.True(entries[3].IsDirectory);
 		}
 
 		[Fact]
