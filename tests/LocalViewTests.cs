@@ -99,20 +99,23 @@ namespace Tests
 		public void ViewOpensTheSelectedFileWithNotepad()
 		{
 			string folder = Cvs.NewFolder();
-			File.WriteAllText(Path.Combine(folder, "notepad.exe"), "#!/bin/sh\necho \"$*\" > \"$(dirname \"$0\")/opened\"\n");
+			File.WriteAllText(Path.Combine(folder, "notepad.exe"), "#!/bin/sh\nprintf %s \"$*\" > \"$(dirname \"$0\")/opened\"\n");
 			Process.Start("chmod", "+x " + Path.Combine(folder, "notepad.exe")).WaitForExit();
 			Environment.SetEnvironmentVariable("PATH", folder + ":" + Environment.GetEnvironmentVariable("PATH"));
 			File.WriteAllText(Path.Combine(folder, "read me.txt"), "text");
 
-			FileList list = new FileList();
-			list.CreateControl();
-			list.ShowFilesInPath(folder + "/");
-			list.Items.Cast<ListViewItem>().Single(item => item.Text == "read me.txt").Selected = true;
+			LocalView view = new LocalView();
+			DirectoryTree tree = view.Controls.OfType<DirectoryTree>().Single();
+			tree.SelectedNode = Open(tree, folder);
+			FileList list = view.Controls.OfType<FileList>().Single();
+			view.CreateControl();
+			FileList.FileListItem file = list.Items.Cast<FileList.FileListItem>().Single(item => item.Text == "read me.txt");
+			file.Selected = true;
 			list.ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "View").PerformClick();
 
 			string opened = Path.Combine(folder, "opened");
 			for (int i = 0; i < 100 && !File.Exists(opened); i++) System.Threading.Thread.Sleep(100);
-			Assert.Equal(Path.Combine(folder, "read me.txt"), File.ReadAllText(opened).Trim());
+			Assert.Equal(file.FullName, File.ReadAllText(opened).Trim());
 		}
 	}
 }
