@@ -86,7 +86,6 @@ namespace Tests
 			bag.SetProperty("RemoteModule", "project");
 			bag.SetProperty("VendorTag", "vendor");
 			bag.SetProperty("ReleaseTag", "release");
-			bag.SetProperty("ExternalShell", "ssh");
 
 			ImportSettingsPanel settings = new ImportSettingsPanel();
 			settings.CustomizeObject = bag;

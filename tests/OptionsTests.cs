@@ -36,7 +36,7 @@ namespace Tests
 		{
 			ConnectionOptionsPanel panel = dialog.Controls.OfType<Panel>().Single().Controls.OfType<ConnectionOptionsPanel>().Single();
 			panel.Controls.OfType<CheckBox>().Single().Checked = false;
-			panel.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().Single(button => button.Text == "Floating Workspace").Checked = true;
+			panel.Controls.OfType<GroupBox>().Single().Controls.OfType<RadioButton>().Single(button => button.Text == "SDI Workspace").Checked = true;
 			Choice(panel, "English").SelectedIndex = 1;
 			Choice(panel, "Plain").SelectedIndex = 1;
 		}
@@ -44,8 +44,7 @@ namespace Tests
 		[Fact]
 		public void TheOptionsKeepWhatOkSavesAndNotWhatCancelLeaves()
 		{
-			object[] fresh = Shown(new ConnectionOptionsPanel());
-			Assert.Equal(new object[] { true, "English", ".NET" }, new[] { fresh[0], fresh[2], fresh[3] });
+			Assert.Equal(new object[] { true, "MDI Workspace", "English", ".NET" }, Shown(new ConnectionOptionsPanel()));
 
 			Gui.Answer(new OptionsCommand().Run, delegate(Form dialog) {
 				Change(dialog);
@@ -57,7 +56,7 @@ namespace Tests
 				Change(dialog);
 				Gui.Press(dialog, "Finish");
 			});
-			Assert.Equal(new object[] { false, "Floating Workspace", "German", "Office2000" }, Shown(new ConnectionOptionsPanel()));
+			Assert.Equal(new object[] { false, "SDI Workspace", "German", "Office2000" }, Shown(new ConnectionOptionsPanel()));
 		}
 
 		[Fact]

@@ -37,9 +37,7 @@ namespace NCvs.Gui.Dialogs
 			radioButton1.Checked = (string)GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="MDI";
 			groupBox1.Controls.Add(radioButton1);
 			radioButton2.Text = "SDI Workspace";
-			// The default here is "SDI", so with no stored layout both this and the MDI button
-			// evaluate true; the radio group keeps only the last one checked.
-			radioButton2.Checked = (string)GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "SDI")=="SDI";
+			radioButton2.Checked = (string)GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="SDI";
 			radioButton2.Location = new System.Drawing.Point(8, 32);
 			groupBox1.Controls.Add(radioButton2);
 			radioButton3.Text = "Floating Workspace";

@@ -122,10 +122,8 @@ namespace NCvs.Gui.Dialogs.ImportWizard
 	
 		private void ChangeEvent(object sender, EventArgs e) 
 		{
-			// Both the shell and the CVSROOT must be non-empty to finish, even though the label
-			// says the shell is only for ext roots.
+			// The CVSROOT must be non-empty to finish; the shell is only for ext roots.
 			CanFinished = (   this.remoteModuleNameTextBox.Text.Length > 0
-				&& this.localImportFolderTextBox.Text.Length > 0
 				);						
 		}
 		#endregion	
