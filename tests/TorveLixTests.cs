@@ -56,6 +56,31 @@ namespace Tests
 			Assert.Null(tabControl.SelectedTab);
 		}
 
+		[Fact]
+		public void RightFlapsSitBesideThePageAndOnlyTheHitFlapHearsTheClick()
+		{
+			AxTabControl tabControl = TabControl(300, "One", "Two");
+			tabControl.Alignment = AxTabAlignment.Right;
+			tabControl.PerformLayout();
+			Control content = tabControl.Controls.Cast<Control>().Single(control => control != tabControl.AxTabControlPanel);
+			Assert.Equal(tabControl.AxTabControlPanel.Left, content.Right);
+
+			tabControl.Alignment = AxTabAlignment.Top;
+			Gui.Paint(tabControl.AxTabControlPanel);
+			AxTabPage two = tabControl.TabPages[1];
+			int heard = 0;
+			two.TabFlap.MouseDown += delegate { heard++; };
+			Gui.MouseDown(tabControl.AxTabControlPanel, MouseButtons.Left, two.TabFlap.Bounds.Right + 20, 2);
+			Assert.Equal(0, heard);
+			Click(tabControl, two, false);
+			Assert.Equal(1, heard);
+
+			tabControl.AllowNoSelect = true;
+			tabControl.TabSummary.Visible = false;
+			Click(tabControl, two, true);
+			Assert.Empty(Selection(tabControl));
+		}
+
 		static object[] Selection(AxTabControl tabControl)
 		{
 			object[] pages = new object[tabControl.SelectedTabPages.Count];
@@ -137,6 +162,20 @@ namespace Tests
 			target.DataChange.Requested += delegate(AxChangeEventArgs e) { e.Cancelled = true; };
 			target.Left = "X";
 			Assert.Equal("B", target.Left);
+		}
+
+		[Fact]
+		public void AnOrientationFollowsItsSourcesChangesAndNamesItselfInThem()
+		{
+			AxReverseOrientation source = new AxReverseOrientation();
+			AxReverseOrientation target = new AxReverseOrientation();
+			target.OrientationSource = source;
+			target.Transform = new Matrix(-1, 0, 0, 1, 0, 0);
+			object changed = null;
+			target.DataChange.Performed += delegate(AxChangeEventArgs e) { changed = e.Source; };
+			source.Left = "L2";
+			Assert.Equal("L2", target.Right);
+			Assert.Same(target, changed);
 		}
 
 		[Fact]

@@ -24,6 +24,11 @@ namespace TorveLix.Alexandria.Drawing {
 		private Matrix _matrix;
 		private AxReverseOrientation _orientationSource;
 		
+		public AxReverseOrientation() {
+			DataChange = new AxChangeEvent(this);
+			BindChange = new AxChangeEvent(this);
+		}
+		
 		public object Bottom {
 			set {
 				if (DataChange.SetDataRequested(AxChangeReason.Bottom, _bottom, value)) {
@@ -94,12 +99,12 @@ namespace TorveLix.Alexandria.Drawing {
 					// The handler is detached from the old source before the new one is attached,
 					// so each source drives this object once.
 					if (_orientationSource != null) {
-						_orientationSource.BindChange.Performed -= new AxDataChangeEventHandler(OnSourceDataChange);
+						_orientationSource.DataChange.Performed -= new AxDataChangeEventHandler(OnSourceDataChange);
 					}
 					
 					_orientationSource = value;
 					if (_orientationSource != null) {
-						_orientationSource.BindChange.Performed += new AxDataChangeEventHandler(OnSourceDataChange);
+						_orientationSource.DataChange.Performed += new AxDataChangeEventHandler(OnSourceDataChange);
 					}
 					BindChange.SetDataPerformed(AxChangeReason.Source, _orientationSource, value);
 				}

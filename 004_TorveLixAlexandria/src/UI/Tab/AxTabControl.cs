@@ -161,7 +161,7 @@ namespace TorveLix.Alexandria.UI.Tab {
       
       // Controls are cleared and re-added because docking is resolved from the last added control
       // first. Adding the strip after the Fill panel lets the strip claim its edge before the
-      // panel fills the rest. Right uses the reverse order.
+      // panel fills the rest.
       set {
         switch (value) {
           case AxTabAlignment.Top:
@@ -193,8 +193,8 @@ namespace TorveLix.Alexandria.UI.Tab {
             _tabPanel.Dock = DockStyle.Right;
             _contentPanel.Dock = DockStyle.Fill;
             this.Controls.Clear();
-            this.Controls.Add(_tabPanel);
             this.Controls.Add(_contentPanel);
+            this.Controls.Add(_tabPanel);
             break;
 
           // An unknown value leaves both the layout and the stored alignment unchanged.
@@ -225,12 +225,9 @@ namespace TorveLix.Alexandria.UI.Tab {
             IAxTabFlapDrawInformation tabDIF = GetDrawInformation(tabPage.TabFlap);
             int tabStart = tabDIF.DiPosition;
             int tabEnd = tabStart + tabDIF.DiLength;
-            // flapPage is set for every visible flap that is scanned, not just the one clicked, so
-            // after the loop it holds the flap that stopped the loop or otherwise the last visible
-            // flap.
-            flapPage = tabPage;
             
             if (tabDIF.DiBounds.Contains(e.X, e.Y)) {
+              flapPage = tabPage;
               if ((ModifierKeys & Keys.Shift) == Keys.Shift)
                 if (SelectedTabPages.Contains(tabPage)) {
                   // The last selected page cannot be shift-deselected unless AllowNoSelect is set.
@@ -263,7 +260,7 @@ namespace TorveLix.Alexandria.UI.Tab {
         if (_tabSummary.Visible && (_tabSummary.TabFlap.Selected || SelectedTabPages.Count != 1 || TabPages.Count == 0)) 
           activeTabPage = _tabSummary;
         else
-          activeTabPage = this.SelectedTabPages[0];
+          activeTabPage = this.SelectedTab;
 
         _tabPanel.Invalidate();
       }
