@@ -81,11 +81,32 @@ namespace Tests
 					new[] { "gone", "plain", "sub" }.Select(name => node.Nodes.Cast<TreeNode>().Single(child => child.Text == name).Tag));
 
 				Assert.Equal(new[] { "Update", "Commit" }, MenuAt(tree, node));
-				Assert.Equal(new[] { "Import..." }, MenuAt(tree, node.Nodes.Cast<TreeNode>().Single(child => child.Text == "plain")));
+				TreeNode plain = node.Nodes.Cast<TreeNode>().Single(child => child.Text == "plain");
+				Assert.Equal(new[] { "Import..." }, MenuAt(tree, plain));
+				string imported = null;
+				Gui.Answer(tree.ContextMenu.MenuItems.Cast<MenuItem>().Single(item => item.Text == "Import...").PerformClick, delegate(Form wizard) {
+					imported = Gui.All(wizard).OfType<TextBox>().First().Text;
+					Gui.Press(wizard, "Cancel");
+				});
+				Assert.Equal(plain.FullPath, imported);
 				Assert.Empty(MenuAt(tree, tree.Nodes[0]));
 			} finally {
 				form.Close();
 			}
+		}
+
+		[Fact]
+		public void AFolderWhoseSubfolderVanishedStillOpens()
+		{
+			string root;
+			string copy = Cvs.CheckOut(out root, "a/gone/file.txt", "a/kept/file.txt");
+			LocalView view = new LocalView();
+			TreeNode folder = Open(view.Controls.OfType<DirectoryTree>().Single(), copy + "/a");
+			Directory.Delete(Path.Combine(copy, "a/gone"), true);
+
+			Assert.Null(Gui.MessageOf(folder.Expand));
+			Assert.True(folder.IsExpanded);
+			Assert.Equal(new[] { "kept" }, folder.Nodes.Cast<TreeNode>().Select(child => child.Text));
 		}
 
 		static string[] MenuAt(DirectoryTree tree, TreeNode node)

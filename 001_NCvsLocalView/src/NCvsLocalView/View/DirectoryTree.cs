@@ -68,11 +68,15 @@ namespace NCvsLocalView.View
 
 
 		/// <summary>
-		/// Right-clicking does not change the selection, so the state follows the node under the
-		/// mouse; any node with a tag, including a missing folder, counts as a folder.
+		/// A right-click selects the node under the mouse, so the menu's commands act on it, and
+		/// the state follows that node; any node with a tag, including a missing folder, counts as
+		/// a folder.
 		/// </summary>
 		private void SetState(object sender, MouseEventArgs e) {
 			TreeNode node=GetNodeAt(e.X, e.Y);
+			if (node!=null && e.Button==MouseButtons.Right) {
+				SelectedNode=node;
+			}
 			if (node!=null && node.Tag!=null) {
 				if ((PathTag)node.Tag==PathTag.LocalCvsFolder) {
 					InternalState=DirectoryTreeState.RepositorySelected;
@@ -167,8 +171,13 @@ namespace NCvsLocalView.View
 					// folder.
 					if (System.IO.Path.GetFileName(dir) != "CVS") {
 						string nodeText = System.IO.Path.GetFileName(dir);
-						System.IO.FileAttributes attributes 
-							= System.IO.File.GetAttributes(dir);
+						System.IO.FileAttributes attributes;
+						try {
+							attributes = System.IO.File.GetAttributes(dir);
+						} catch (System.IO.IOException) {
+							// A folder that vanished after it was listed is left out.
+							continue;
+						}
 						// Hidden folders are skipped; a hidden folder that is also listed in the
 						// entries file is still not shown as missing, because it exists on disk.
 						if ((int)(attributes & System.IO.FileAttributes.Hidden) == 0) {
@@ -184,7 +193,7 @@ namespace NCvsLocalView.View
 						    // before its contents are read.
 						    node.Nodes.Add(new TreeNode(""));
 						    curNode.Nodes.Add(node);
-							PopulateSubDirectory(node, depth);
+							LookAhead(node, depth);
 						}
 					}
 				}
@@ -202,9 +211,23 @@ namespace NCvsLocalView.View
 					}
 				}
             } else {
-                foreach (TreeNode node in curNode.Nodes) {
-					 PopulateSubDirectory(node, depth);
+                foreach (TreeNode node in new System.Collections.ArrayList(curNode.Nodes)) {
+					 LookAhead(node, depth);
 				}
+            }
+        }
+
+        /// <summary>
+        /// Loads a child folder ahead only to know whether it has subfolders, so its errors do not
+        /// stop the parent: a folder that can't be read keeps its placeholder, and its own expand
+        /// shows the error; a folder that vanished is left out.
+        /// </summary>
+        private void LookAhead(TreeNode node, int depth)
+        {
+            try {
+                PopulateSubDirectory(node, depth);
+            } catch (Exception) {
+                if (!System.IO.Directory.Exists(node.FullPath)) node.Remove();
             }
         }
 
