@@ -106,6 +106,7 @@ namespace Tests
 				end = flap.Bounds.Right;
 			}
 			Assert.InRange(end, 290, 300);
+			Assert.Same(AxSystemColors.ControlInset.Brush, AxSystemColors.ControlInset.Brush);
 		}
 
 		[Theory]
@@ -149,9 +150,8 @@ namespace Tests
 			AxReverseOrientation source = new AxReverseOrientation();
 			source.Left = "L"; source.Right = "R"; source.Top = "T"; source.Bottom = "B"; source.Neutral = "N";
 			AxReverseOrientation target = new AxReverseOrientation();
-			target.OrientationSource = source;
-
 			target.Transform = new Matrix(-1, 0, 0, 1, 0, 0);
+			target.OrientationSource = source;
 			Assert.Equal(new object[] { "R", "L", "T", "B" }, new[] { target.Left, target.Right, target.Top, target.Bottom });
 
 			Matrix rotation = new Matrix();
@@ -197,6 +197,8 @@ namespace Tests
 			AxDockSplitter inner = Assert.IsType<AxDockSplitter>(splitter.Controls[0]);
 			Assert.Same(dockVoid, inner.Controls[0]);
 			Assert.Equal(DockStyle.Bottom, inner.Controls[2].Dock);
+			splitter.addDockClientFromClient(space, new AxDockClient[] { Client("Tasks") }, DockStyle.Top);
+			Assert.Equal(DockStyle.Left, splitter.Controls[2].Dock);
 
 			Assert.Throws<NullReferenceException>(() => server.addDockClientFromClient(new AxDockVoid(), new AxDockClient[0], DockStyle.Left));
 			Assert.Throws<NullReferenceException>(() => inner.addDockClientFromClient(new AxDockVoid(), new AxDockClient[0], DockStyle.Left));

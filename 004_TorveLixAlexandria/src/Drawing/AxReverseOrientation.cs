@@ -81,8 +81,6 @@ namespace TorveLix.Alexandria.Drawing {
 
 		public Matrix Transform {
 			set {
-				// Transform must be set before any source change is raised, because
-				// UpdateFromSourceData reads _matrix without a null check.
 				if (BindChange.SetDataRequested(AxChangeReason.Matrix, _matrix, value)) {
 					_matrix = value;
 					UpdateFromSourceData();
@@ -106,6 +104,7 @@ namespace TorveLix.Alexandria.Drawing {
 					if (_orientationSource != null) {
 						_orientationSource.DataChange.Performed += new AxDataChangeEventHandler(OnSourceDataChange);
 					}
+					UpdateFromSourceData();
 					BindChange.SetDataPerformed(AxChangeReason.Source, _orientationSource, value);
 				}
 			}
@@ -116,8 +115,8 @@ namespace TorveLix.Alexandria.Drawing {
 		}
 
 		private void UpdateFromSourceData() {
-			// A non-invertible matrix leaves the current values as they are.
-			if (_matrix.IsInvertible) {
+			// Without a source or matrix, or with a non-invertible matrix, the current values stay.
+			if (_orientationSource != null && _matrix != null && _matrix.IsInvertible) {
 				Matrix inverse = _matrix.Clone();
 				inverse.Invert();
 				Point[] destinationPoints = {

@@ -13,7 +13,7 @@ namespace TorveLix.Alexandria.Drawing {
 			public void Refresh() {
 				// The work is skipped while SystemColors.Control is unchanged, so the getters
 				// rebuild the colour, pen and brush only after a system colour change.
-				if (systemColor == SystemColors.Control) {
+				if (systemColor.ToArgb() == SystemColors.Control.ToArgb()) {
 					return;
 				}
 

@@ -15,7 +15,7 @@ namespace TorveLix.Alexandria.UI.Dock {
 		protected override void OnPaint(PaintEventArgs pe) {
 			base.OnPaint(pe);
 			
-			Pen pen = new Pen(Color.Aqua);
+			Pen pen = Pens.Aqua;
 			// The rectangle is drawn one pixel smaller so that its right and bottom edges stay
 			// inside the client area.
 			pe.Graphics.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);

@@ -13,6 +13,7 @@ namespace TorveLix.Alexandria.UI.Dock {
 		private TorveLix.Alexandria.UI.Tab.AxTabControl 	_dockSpaceTabControl = new TorveLix.Alexandria.UI.Tab.AxTabControl();
 		private Panel				_dockSpaceTitlePane = new Panel();
   		public int _timerCount = 0; 
+  		private System.Timers.Timer _timer = new System.Timers.Timer();
   	
 		public AxDockSpace(AxDockClient dockClient) : this(new AxDockClient[] {dockClient} ) {
 		}
@@ -63,13 +64,16 @@ namespace TorveLix.Alexandria.UI.Dock {
     		if (_dockSpaceTabControl.SelectedTab != null) 
     			_dockSpaceTitleLabel.Text = " " + _dockSpaceTabControl.SelectedTab.TabFlap.Text;
     		
-    		// The timer is held only by a local variable and is never stopped or disposed. Every 5
-    		// seconds it toggles the first tab flap.
-    		System.Timers.Timer aTimer = new System.Timers.Timer();
-    		aTimer.Elapsed+=new ElapsedEventHandler(OnTimedEvent);
-    		aTimer.Interval=5000;
-    		aTimer.Enabled=true;
+    		// Every 5 seconds the timer toggles the first tab flap, until the space is disposed.
+    		_timer.Elapsed+=new ElapsedEventHandler(OnTimedEvent);
+    		_timer.Interval=5000;
+    		_timer.Enabled=true;
     	}
+
+		protected override void Dispose(bool disposing) {
+			if (disposing) _timer.Dispose();
+			base.Dispose(disposing);
+		}
   
     	public void OnTimedEvent(object o, ElapsedEventArgs args) {
   			// Elapsed runs on a thread-pool thread, so the change is marshalled to the UI thread

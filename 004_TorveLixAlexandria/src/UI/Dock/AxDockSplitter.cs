@@ -42,6 +42,8 @@ namespace TorveLix.Alexandria.UI.Dock {
 						case DockStyle.Left:
 						case DockStyle.Right:
 						case DockStyle.Bottom:
+							// The new splitter docks the child to Fill, so the child's own dock is read first.
+							DockStyle childDock = child.Dock;
 							AxDockSplitter splitter = 
 								new AxDockSplitter( 
 								child,
@@ -49,7 +51,7 @@ namespace TorveLix.Alexandria.UI.Dock {
 								dockStyle);
 							
 							Controls.Add(splitter);
-							splitter.Dock = child.Dock;
+							splitter.Dock = childDock;
 							Controls.SetChildIndex(splitter, j);
 							return;
 						default:

@@ -170,6 +170,7 @@ namespace TorveLix.Alexandria.UI.Tab {
             this.Controls.Clear();
             this.Controls.Add(_contentPanel);
             this.Controls.Add(_tabPanel);
+            _tabPanel.ResetBackColor();
             break;
 
           case AxTabAlignment.Bottom:
@@ -178,6 +179,7 @@ namespace TorveLix.Alexandria.UI.Tab {
             this.Controls.Clear();
             this.Controls.Add(_contentPanel);
             this.Controls.Add(_tabPanel);
+            _tabPanel.ResetBackColor();
             break;
 
           case AxTabAlignment.Left:
@@ -195,6 +197,7 @@ namespace TorveLix.Alexandria.UI.Tab {
             this.Controls.Clear();
             this.Controls.Add(_contentPanel);
             this.Controls.Add(_tabPanel);
+            _tabPanel.ResetBackColor();
             break;
 
           // An unknown value leaves both the layout and the stored alignment unchanged.

@@ -547,11 +547,12 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 
 			if ((object)text != null) {
 				if (tabControl.TabPaneIsHorizontal) {
-					pe.Graphics.DrawString(text, _tabFont, new SolidBrush(Color.Black), new RectangleF(position + textPosition, AxRendererTabControlXP.TabPadding + AxRendererTabControlXP.TabPadding + 1, position + width, tabPanel.Height - AxRendererTabControlXP.TabPadding - AxRendererTabControlXP.TabPadding));
+					pe.Graphics.DrawString(text, _tabFont, Brushes.Black, new RectangleF(position + textPosition, AxRendererTabControlXP.TabPadding + AxRendererTabControlXP.TabPadding + 1, width - textPosition, tabPanel.Height - AxRendererTabControlXP.TabPadding - AxRendererTabControlXP.TabPadding));
 				} else {
 					StringFormat format = new System.Drawing.StringFormat();
 					format.FormatFlags = StringFormatFlags.DirectionVertical;
-					pe.Graphics.DrawString(text,  _tabFont, new SolidBrush(Color.Black), new RectangleF(AxRendererTabControlXP.TabPadding + AxRendererTabControlXP.TabPadding, position + textPosition, tabPanel.Width - AxRendererTabControlXP.TabPadding - AxRendererTabControlXP.TabPadding - 1, position + width), format);
+					pe.Graphics.DrawString(text,  _tabFont, Brushes.Black, new RectangleF(AxRendererTabControlXP.TabPadding + AxRendererTabControlXP.TabPadding, position + textPosition, tabPanel.Width - AxRendererTabControlXP.TabPadding - AxRendererTabControlXP.TabPadding - 1, width - textPosition), format);
+					format.Dispose();
 				}
 			}
 		}
