@@ -21,6 +21,12 @@ namespace Tests
 			Assert.Equal(TabAlignment.Bottom, tabs.Alignment);
 			Assert.Equal(new[] { "Source", "MyOtherView" }, tabs.TabPages.Cast<TabPage>().Select(page => page.Text));
 			Assert.Equal("class Hello {}\n", tabs.TabPages[0].Controls.Cast<Control>().Single().Text);
+
+			string other = Path.Combine(Path.GetDirectoryName(file), "Other.cs");
+			File.WriteAllText(other, "class Other {}\n");
+			TabControl otherTabs = Assert.IsType<TabControl>(binding.CreateContentForFile(other).Control);
+			Assert.Equal(2, tabs.TabPages.Count);
+			Assert.Equal("class Other {}\n", otherTabs.TabPages[0].Controls.Cast<Control>().Single().Text);
 		}
 
 		[Fact]

@@ -24,6 +24,9 @@ namespace TabbedControlExample
 		}
 
 		public IWindowContent CreateContentForFile(string fileName) {
+			// Each content has its own tab control, so a binding that holds one already hands on
+			// to a new binding.
+			if (tabControl.TabPages.Count > 0) return new TabbedControlExample().CreateContentForFile(fileName);
 			// The base call must run first so that base.Control holds the editor before it is
 			// moved into the Source tab.
 			base.CreateContentForFile(fileName);
@@ -42,6 +45,7 @@ namespace TabbedControlExample
 		}
 
 		public IWindowContent CreateContentForLanguage(string language, string content) {
+			if (tabControl.TabPages.Count > 0) return new TabbedControlExample().CreateContentForLanguage(language, content);
 			base.CreateContentForLanguage(language, content);
 
 			var sourceTabPage = new TabPage("Source");
@@ -49,7 +53,6 @@ namespace TabbedControlExample
 			tabControl.TabPages.Add(sourceTabPage);
 
 			var otherViewTabPage = new TabPage("MyOtherView");
-			// Each call adds two more pages to the same tab control.
 			tabControl.TabPages.Add(otherViewTabPage);
 			
 			tabControl.Alignment = TabAlignment.Bottom;
