@@ -64,15 +64,17 @@ namespace NCvsLocalView.Commands
 					// Existing entries are read before connecting so the commit sees the folder's
 					// current state.
 					dir.ReadAllExistingEntries();
-					Connection.Connect(dir, "anonymous");
-					// This handler is added on every run and never removed, so repeated runs add
-					// more subscriptions to the same connection field.
-					Connection.MessageEvent += new MessageEventHandler(MessageEvent);
+					try {
+						Connection.Connect(dir, "anonymous");
+						// This handler is added on every run and never removed, so repeated runs add
+						// more subscriptions to the same connection field.
+						Connection.MessageEvent += new MessageEventHandler(MessageEvent);
 
 
-					cm.Execute(Connection);
-
-					Connection.Close();
+						cm.Execute(Connection);
+					} finally {
+						Connection.Close();
+					}
 
 					// Stops at the first match, so only one connection is ever used even if
 					// several share the root.

@@ -72,14 +72,16 @@ namespace NCvsLocalView.Commands
 				// New entries are created rather than read, because an imported folder has no CVS
 				// metadata yet.
 				dir.CreateNewEntries();
-				Connection.Connect(dir, "anonymous");
-				// This handler is added on every run and never removed.
-				Connection.MessageEvent += new MessageEventHandler(MessageEvent);
+				try {
+					Connection.Connect(dir, "anonymous");
+					// This handler is added on every run and never removed.
+					Connection.MessageEvent += new MessageEventHandler(MessageEvent);
 
 
-				icmd.Execute(Connection);
-
-				Connection.Close();
+					icmd.Execute(Connection);
+				} finally {
+					Connection.Close();
+				}
 			}
 		}
 

@@ -64,13 +64,15 @@ namespace NCvsLocalView.Commands
 						// Existing entries are read before connecting so the update request
 						// reflects local state.
 						dir.ReadAllExistingEntries();
-						Connection.Connect(dir, "anonymous");
-						// This handler is added on every run and never removed.
-						Connection.MessageEvent += new MessageEventHandler(MessageEvent);
+						try {
+							Connection.Connect(dir, "anonymous");
+							// This handler is added on every run and never removed.
+							Connection.MessageEvent += new MessageEventHandler(MessageEvent);
 
-						cm.Execute(Connection);
-
-						Connection.Close();
+							cm.Execute(Connection);
+						} finally {
+							Connection.Close();
+						}
 						return;
 					}
 

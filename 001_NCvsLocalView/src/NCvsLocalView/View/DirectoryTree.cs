@@ -291,6 +291,7 @@ namespace NCvsLocalView.View
 		public void RedrawContent() {
 			// Menu items are rebuilt from the add-in tree with this control as owner, so their
 			// visibility can depend on its current state.
+			if (ContextMenu != null) ContextMenu.Dispose();
 			ContextMenu=new ContextMenu((MenuItem[])AddInTreeSingleton.AddInTree.GetTreeNode(directoryTreeContextMenu).BuildChildItems(this).ToArray(typeof(MenuItem)));
 		}
 		public void ShowMessage(string msg) {

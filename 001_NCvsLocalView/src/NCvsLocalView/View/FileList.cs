@@ -146,6 +146,7 @@ namespace NCvsLocalView.View
 		}
 		
 		public void RedrawContent() {
+			if (ContextMenu != null) ContextMenu.Dispose();
 			ContextMenu=new ContextMenu((MenuItem[])AddInTreeSingleton.AddInTree.GetTreeNode(fileListContextMenu).BuildChildItems(this).ToArray(typeof(MenuItem)));
 		}
 		
@@ -198,9 +199,10 @@ namespace NCvsLocalView.View
 		public void ShowFilesInPath(string path) {
 			string[] files;
 			try {
-				// An unreadable folder leaves the previous list as it is.
+				// An unreadable folder shows an empty list.
 				files=Directory.GetFiles(path);
 			} catch (Exception) {
+				Items.Clear();
 				return;
 			}
 			BeginUpdate();
