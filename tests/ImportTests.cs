@@ -98,6 +98,8 @@ namespace Tests
 			Assert.False(remote.CanFinished);
 			Gui.All(remote).OfType<TextBox>().Last().Text = ":local:/srv/cvsroot";
 			Assert.True(remote.CanFinished);
+			Gui.All(remote).OfType<TextBox>().First().Text = "";
+			Assert.True(remote.CanFinished);
 
 			LogMessagepanel log = new LogMessagepanel();
 			log.CustomizeObject = bag;
