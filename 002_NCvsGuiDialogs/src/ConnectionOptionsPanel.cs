@@ -25,7 +25,7 @@ namespace NCvs.Gui.Dialogs
 		{
 			checkBox1.Location = new System.Drawing.Point(8, 8);
 			checkBox1.Text = "Use stream compression";
-			checkBox1.Checked = (bool)GlobalProperties.GetProperty("NCvs.Connection.UseStreamComression", true);
+			checkBox1.Checked = GlobalProperties.GetProperty("NCvs.Connection.UseStreamComression", true);
 			checkBox1.Size = new System.Drawing.Size(200, 32);
 			this.Controls.Add(checkBox1);
 			groupBox1.Location = new System.Drawing.Point(8, 48);
@@ -34,14 +34,14 @@ namespace NCvs.Gui.Dialogs
 			this.Controls.Add(groupBox1);
 			radioButton1.Text = "MDI Workspace";
 			radioButton1.Location = new System.Drawing.Point(8, 12);
-			radioButton1.Checked = (string)GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="MDI";
+			radioButton1.Checked = GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="MDI";
 			groupBox1.Controls.Add(radioButton1);
 			radioButton2.Text = "SDI Workspace";
-			radioButton2.Checked = (string)GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="SDI";
+			radioButton2.Checked = GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="SDI";
 			radioButton2.Location = new System.Drawing.Point(8, 32);
 			groupBox1.Controls.Add(radioButton2);
 			radioButton3.Text = "Floating Workspace";
-			radioButton3.Checked = (string)GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="Floating";
+			radioButton3.Checked = GlobalProperties.GetProperty("NCvs.Workbench.WorkbenchLayout", "MDI")=="Floating";
 			radioButton3.Location = new System.Drawing.Point(8, 52);
 			groupBox1.Controls.Add(radioButton3);
 			comboBox.Location = new Point(193,45);
@@ -59,7 +59,7 @@ namespace NCvs.Gui.Dialogs
 			comboBox2.Items.Add(".NET");
 			this.Controls.Add(comboBox2);
 			// An IconMenuStyle outside these three cases leaves comboBox2 with no selection.
-			switch((IconMenuStyle)GlobalProperties.GetProperty("NCvs.Workspace.UI.IconMenuStyle", IconMenuStyle.DotNet))
+			switch(GlobalProperties.GetProperty("NCvs.Workspace.UI.IconMenuStyle", IconMenuStyle.DotNet))
 			{	case IconMenuStyle.Plain:
 					comboBox2.SelectedIndex = 0;
 					break;

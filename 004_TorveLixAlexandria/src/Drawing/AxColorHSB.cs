@@ -38,7 +38,7 @@ namespace TorveLix.Alexandria.Drawing {
 				return;
 			}
 			
-			_brightness = (float) mx / 255.0f;
+			_brightness = mx / 255.0f;
 			// Grey values have no hue.
 			if (mx == mn) {
 				_saturation = 0f;
@@ -46,14 +46,14 @@ namespace TorveLix.Alexandria.Drawing {
 				return;
 			}
 			else {
-				_saturation = (_brightness - ((float) mn / 255.0f)) / _brightness;
+				_saturation = (_brightness - (mn / 255.0f)) / _brightness;
 			}
 			
 			float h;
 			float hsixth = 1 / 6f;
 			// hr is the position inside one sixth of the hue circle, from 0 to 1/6. For
 			// (200,50,10): (50-10)/(200-10)/6 is about 0.035.
-			float hr = (float) (md - mn) / (float) (mx - mn) / 6;
+			float hr = (float) (md - mn) / (mx - mn) / 6;
 			
 			// The largest channel and the order of the other two pick the sextant. In the
 			// descending sextants hr is mirrored as 1/6 - hr, so hue rises steadily around the

@@ -24,9 +24,9 @@ namespace TorveLix.Alexandria.Drawing {
 				lite.Brightness = 1 - (1 - lite.Brightness) * 0.4f;
 				
 				systemColor = Color.FromArgb(
-					(int) SystemColors.Control.R, 
-					(int) SystemColors.Control.G, 
-					(int) SystemColors.Control.B);
+					SystemColors.Control.R, 
+					SystemColors.Control.G, 
+					SystemColors.Control.B);
 
 				color = lite.ToColor();
 				brush = new SolidBrush(color);

@@ -180,7 +180,7 @@ namespace NCvsLocalView.View
 						}
 						// Hidden folders are skipped; a hidden folder that is also listed in the
 						// entries file is still not shown as missing, because it exists on disk.
-						if ((int)(attributes & System.IO.FileAttributes.Hidden) == 0) {
+						if ((attributes & System.IO.FileAttributes.Hidden) == 0) {
 						    TreeNode node = new TreeNode(nodeText);
 						    if (System.IO.Directory.Exists(dir + System.IO.Path.DirectorySeparatorChar + "CVS")) {
 								node.Tag=PathTag.LocalCvsFolder;

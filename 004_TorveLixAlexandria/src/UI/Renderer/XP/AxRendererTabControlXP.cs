@@ -537,7 +537,7 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 
 			position++;
 
-			if ((object)image != null) {
+			if (image != null) {
 				if (tabControl.TabPaneIsHorizontal) {
 					pe.Graphics.DrawImage(image, position + 1, AxRendererTabControlXP.TabPadding + 1);
 				} else {
@@ -545,7 +545,7 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 				}
 			}
 
-			if ((object)text != null) {
+			if (text != null) {
 				if (tabControl.TabPaneIsHorizontal) {
 					pe.Graphics.DrawString(text, _tabFont, Brushes.Black, new RectangleF(position + textPosition, AxRendererTabControlXP.TabPadding + AxRendererTabControlXP.TabPadding + 1, width - textPosition, tabPanel.Height - AxRendererTabControlXP.TabPadding - AxRendererTabControlXP.TabPadding));
 				} else {
