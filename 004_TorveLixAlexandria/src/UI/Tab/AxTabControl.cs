@@ -221,14 +221,9 @@ namespace TorveLix.Alexandria.UI.Tab {
       AxTabPage flapPage = null;
       
       if (e.Button == MouseButtons.Left) {
-        int Position = TabPaneIsHorizontal ? e.X : e.Y;
-
         foreach (AxTabPage tabPage in TabPages) {
           if (tabPage.TabFlap.Visible) {
             IAxTabFlapDrawInformation tabDIF = GetDrawInformation(tabPage.TabFlap);
-            int tabStart = tabDIF.DiPosition;
-            int tabEnd = tabStart + tabDIF.DiLength;
-            
             if (tabDIF.DiBounds.Contains(e.X, e.Y)) {
               flapPage = tabPage;
               if ((ModifierKeys & Keys.Shift) == Keys.Shift)
@@ -256,14 +251,6 @@ namespace TorveLix.Alexandria.UI.Tab {
         // If multiple tabs selected, select Summary Tab
         if (SelectedTabPages.Count > 1)
           _tabSummary.TabFlap.Selected = true;
-
-        AxTabPage activeTabPage;
-        // The summary is shown only when it is visible and either several pages or none are
-        // selected, or its own flap is selected.
-        if (_tabSummary.Visible && (_tabSummary.TabFlap.Selected || SelectedTabPages.Count != 1 || TabPages.Count == 0)) 
-          activeTabPage = _tabSummary;
-        else
-          activeTabPage = this.SelectedTab;
 
         _tabPanel.Invalidate();
       }

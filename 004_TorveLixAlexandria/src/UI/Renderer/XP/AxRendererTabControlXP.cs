@@ -24,17 +24,12 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 		/// kept.
 		/// </summary>
 		public void AttachTabControl(AxTabControlObjects tabControlObjects) {
-			AxTabControl tabControl;
-			AxTabControlPanel tabPanel;
-			AxDrawInformation drawInformation;
 			lock (tabControlObjects.Lock) {
-				tabControl = tabControlObjects.TabControl;
-				tabPanel = tabControlObjects.TabPanel;
-				this._tabControl = tabControl;
+				this._tabControl = tabControlObjects.TabControl;
 				if (this._tabControl.Renderer == null) {
 					this._tabControl.Renderer = this;
 				}
-				drawInformation = this.CreateDrawInformation(tabControlObjects);
+				this.CreateDrawInformation(tabControlObjects);
 			}
 		}
 
@@ -42,9 +37,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 		}
 
 		public void DetachTabControl(AxTabControlObjects tabControlObjects) {
-			AxTabControl tabControl = tabControlObjects.TabControl;
-			AxTabControlPanel tabPanel = tabControlObjects.TabPanel;
-			AxDrawInformation drawInformation = GetDrawInformation(tabControlObjects);
 		}
 
 		/// <summary>
@@ -66,8 +58,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 			this.AdjustTabFlapLayout(tabControlObjects, pe);
 			AxTabControl tabControl = tabControlObjects.TabControl;
 			AxTabControlPanel tabPanel = tabControlObjects.TabPanel;
-			AxDrawInformation drawInformation = GetDrawInformation(tabControlObjects);
-			int spacePosition = 0;
 
 			//
 			// tab pane border.
@@ -128,17 +118,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 
 			// draw individual tab.
 
-			int tabPaneWidth;
-			int tabRemainingWidth;
-			if (tabControl.TabPaneIsHorizontal) {
-				tabPaneWidth = tabPanel.Width;
-			}
-			else {
-				tabPaneWidth = tabPanel.Height;
-			}
-			IAxTabFlapDrawInformation drawInformationTabSummary = GetDrawInformation(tabControl.TabSummary.TabFlap);
-			spacePosition += drawInformationTabSummary.DiLength + AxRendererTabControlXP.TabSpacing + AxRendererTabControlXP.TabSpacing;
-			tabRemainingWidth = tabPaneWidth - spacePosition - AxRendererTabControlXP.TabSpacing;
 			bool previousSelected = false;
 
 			foreach (AxTabPage tabPage in tabControl.TabPages) {
@@ -335,7 +314,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 		/// </summary>
 		protected void CalculateTabTextIconVisibility(AxTabControlObjects tabControlObjects, PaintEventArgs pe, AxTabPage tabPage) {
 			AxTabControl tabControl = tabControlObjects.TabControl;
-			AxDrawInformation drawInformation = GetDrawInformation(tabControlObjects);
 			IAxTabFlapDrawInformation temp = GetDrawInformation(tabPage.TabFlap);
 			int remainingWidth = temp.DiLength - 4;
 			Image image = tabPage.TabFlap.Image;
@@ -378,7 +356,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 		/// </summary>
 		protected void CalculateTabTextIconVisibility(AxTabControlObjects tabControlObjects, PaintEventArgs pe) {
 			AxTabControl tabControl = tabControlObjects.TabControl;
-			AxDrawInformation drawInformation = GetDrawInformation(tabControlObjects);
 
 			this.CalculateTabTextIconVisibility(tabControlObjects, pe, tabControlObjects.TabSummary);
 
@@ -398,7 +375,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 		public void DrawTab(AxTabControlObjects tabControlObjects, AxTabPage tabPage, PaintEventArgs pe, Boolean selected, Boolean previousTabSelected) {
 			AxTabControl tabControl = tabControlObjects.TabControl;
 			AxTabControlPanel tabPanel = tabControlObjects.TabPanel;
-			AxDrawInformation drawInformation = GetDrawInformation(tabControlObjects);
 			IAxTabFlapDrawInformation temp = GetDrawInformation(tabPage.TabFlap);
 
 			if (!tabPage.TabFlap.Visible) return;
@@ -408,7 +384,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 			int width = temp.DiLength;
 			int position = temp.DiPosition;
 			Image image = temp.DiImage;
-			SizeF textSize = pe.Graphics.MeasureString(temp.DiText, this._tabFont);
 			int imageSize = image == null ? 0 : tabControl.TabPaneIsHorizontal ? image.Width : image.Height;
 			// Text starts 2 pixels after the image, or at offset 2 when there is no image.
 			int textPosition = imageSize + 2; 
@@ -564,7 +539,6 @@ namespace TorveLix.Alexandria.UI.Renderer.XP {
 		/// </summary>
 		public int CalculateTabWidth(AxTabControlObjects tabControlObjects, PaintEventArgs pe, Image image, string text, int widthLimit) {
 			AxTabControl tabControl = tabControlObjects.TabControl;
-			AxDrawInformation drawInformation = GetDrawInformation(tabControlObjects);
 			int widthMax = 0;
 			int textSize = 0;
 			int imageSize = 0;
