@@ -14,17 +14,16 @@ using NCvs.Gui.Dialogs;
 namespace NCvs.Gui.Dialogs.ImportWizard
 {
 	/// <summary>
-	/// Wizard page for the external shell and CVSROOT, despite the field names borrowed from the
-	/// local folder page.
+	/// Wizard page for the external shell and CVSROOT.
 	/// </summary>
 	public class RemoteSettingsPanel : AbstractOptionPanel
 	{
-		GroupBox localImportFolderGroupBox = new GroupBox();
-		TextBox localImportFolderTextBox = new TextBox();
-		Button browseLocalImportFolderButton = new Button();
+		GroupBox externalShellGroupBox = new GroupBox();
+		TextBox externalShellTextBox = new TextBox();
+		Button browseExternalShellButton = new Button();
 
-		GroupBox remoteModuleNameGroupBox = new GroupBox();
-		TextBox remoteModuleNameTextBox = new TextBox();		
+		GroupBox cvsRootGroupBox = new GroupBox();
+		TextBox cvsRootTextBox = new TextBox();		
 
 		//we need a remote settings storage	
 		IProperties customizer = null;				
@@ -36,10 +35,8 @@ namespace NCvs.Gui.Dialogs.ImportWizard
 			}
 			set {
 				customizer = (IProperties)value;
-				// The box named for the local folder holds the external shell, and the module box
-				// holds the CVSROOT.
-				localImportFolderTextBox.Text  = customizer.GetProperty("ExternalShell", "");
-				remoteModuleNameTextBox.Text   = customizer.GetProperty("CvsRoot", "");
+				externalShellTextBox.Text  = customizer.GetProperty("ExternalShell", "");
+				cvsRootTextBox.Text   = customizer.GetProperty("CvsRoot", "");
 			}
 		}
 		
@@ -48,8 +45,8 @@ namespace NCvs.Gui.Dialogs.ImportWizard
 			// Both values go back to the bag only on OK.
 			if (message == DialogMessage.OK)
 			{
-				customizer.SetProperty("ExternalShell" ,this.localImportFolderTextBox.Text);
-				customizer.SetProperty("CvsRoot"   ,this.remoteModuleNameTextBox.Text);
+				customizer.SetProperty("ExternalShell" ,this.externalShellTextBox.Text);
+				customizer.SetProperty("CvsRoot"   ,this.cvsRootTextBox.Text);
 			}
 		}
 
@@ -60,58 +57,58 @@ namespace NCvs.Gui.Dialogs.ImportWizard
 			CanFinished = false;
 			this.Size = new System.Drawing.Size(500, 300);
 
-			// localImportFolderGroupBox
+			// externalShellGroupBox
 		
-			this.localImportFolderGroupBox.Text = "External Shell (only for ext CVSROOT):";
-			this.localImportFolderGroupBox.Location = new Point(4, 8);
-			this.localImportFolderGroupBox.Width = this.Width - 8;
-			this.localImportFolderGroupBox.Height = 46;
-			this.localImportFolderGroupBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top );
+			this.externalShellGroupBox.Text = "External Shell (only for ext CVSROOT):";
+			this.externalShellGroupBox.Location = new Point(4, 8);
+			this.externalShellGroupBox.Width = this.Width - 8;
+			this.externalShellGroupBox.Height = 46;
+			this.externalShellGroupBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top );
 
-			this.Controls.Add(this.localImportFolderGroupBox);
+			this.Controls.Add(this.externalShellGroupBox);
 
-			// localImportFolderTextBox
+			// externalShellTextBox
 
-			this.localImportFolderTextBox.Location = new Point(4, 16);
+			this.externalShellTextBox.Location = new Point(4, 16);
 			// Leaves 42 pixels on the right for the "..." button, matching the import settings
 			// page layout.
-			this.localImportFolderTextBox.Width = this.localImportFolderGroupBox.Width - 38 - 4;
-			this.localImportFolderTextBox.Height = 24;
-			this.localImportFolderTextBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
-			this.localImportFolderTextBox.TextChanged += new EventHandler(ChangeEvent);
+			this.externalShellTextBox.Width = this.externalShellGroupBox.Width - 38 - 4;
+			this.externalShellTextBox.Height = 24;
+			this.externalShellTextBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
+			this.externalShellTextBox.TextChanged += new EventHandler(ChangeEvent);
 
-			this.localImportFolderGroupBox.Controls.Add(this.localImportFolderTextBox);
+			this.externalShellGroupBox.Controls.Add(this.externalShellTextBox);
 
-			// browseLocalImportFolderButton
+			// browseExternalShellButton
 
-			this.browseLocalImportFolderButton.Text = "...";
-			this.browseLocalImportFolderButton.Location  = new Point(this.localImportFolderGroupBox.Width - 34, 16);
-			this.browseLocalImportFolderButton.Width  = 28;
-			this.browseLocalImportFolderButton.Height = 20;
-			this.browseLocalImportFolderButton.Anchor = (AnchorStyles.Right | AnchorStyles.Top);	
+			this.browseExternalShellButton.Text = "...";
+			this.browseExternalShellButton.Location  = new Point(this.externalShellGroupBox.Width - 34, 16);
+			this.browseExternalShellButton.Width  = 28;
+			this.browseExternalShellButton.Height = 20;
+			this.browseExternalShellButton.Anchor = (AnchorStyles.Right | AnchorStyles.Top);	
 		
-			this.localImportFolderGroupBox.Controls.Add(this.browseLocalImportFolderButton);
+			this.externalShellGroupBox.Controls.Add(this.browseExternalShellButton);
 
-			// remoteModuleNameGroupBox
+			// cvsRootGroupBox
 
-			this.remoteModuleNameGroupBox.Text = "Enter the CVSROOT:";
-			this.remoteModuleNameGroupBox.Location = new Point(4, this.localImportFolderGroupBox.Bounds.Bottom + 4);
-			this.remoteModuleNameGroupBox.Width = this.Width - 8;
-			this.remoteModuleNameGroupBox.Height = 46;
-			this.remoteModuleNameGroupBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);	
+			this.cvsRootGroupBox.Text = "Enter the CVSROOT:";
+			this.cvsRootGroupBox.Location = new Point(4, this.externalShellGroupBox.Bounds.Bottom + 4);
+			this.cvsRootGroupBox.Width = this.Width - 8;
+			this.cvsRootGroupBox.Height = 46;
+			this.cvsRootGroupBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);	
 
-			this.Controls.Add(this.remoteModuleNameGroupBox);	
+			this.Controls.Add(this.cvsRootGroupBox);	
 
 			
-			// remoteModuleNameTextBox
+			// cvsRootTextBox
 
-			this.remoteModuleNameTextBox.Location = new Point(4, 16);
-			this.remoteModuleNameTextBox.Width = this.remoteModuleNameGroupBox.Width - 8 ;
-			this.remoteModuleNameTextBox.Height = 24;
-			this.remoteModuleNameTextBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
-			this.remoteModuleNameTextBox.TextChanged += new EventHandler(ChangeEvent);
+			this.cvsRootTextBox.Location = new Point(4, 16);
+			this.cvsRootTextBox.Width = this.cvsRootGroupBox.Width - 8 ;
+			this.cvsRootTextBox.Height = 24;
+			this.cvsRootTextBox.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top);
+			this.cvsRootTextBox.TextChanged += new EventHandler(ChangeEvent);
 
-			this.remoteModuleNameGroupBox.Controls.Add(this.remoteModuleNameTextBox);
+			this.cvsRootGroupBox.Controls.Add(this.cvsRootTextBox);
 
 		}
 
@@ -123,7 +120,7 @@ namespace NCvs.Gui.Dialogs.ImportWizard
 		private void ChangeEvent(object sender, EventArgs e) 
 		{
 			// The CVSROOT must be non-empty to finish; the shell is only for ext roots.
-			CanFinished = (   this.remoteModuleNameTextBox.Text.Length > 0
+			CanFinished = (   this.cvsRootTextBox.Text.Length > 0
 				);						
 		}
 		#endregion	
