@@ -22,7 +22,7 @@ namespace NCvsLocalView.View
 			FolderSelected=2,
 		}
 
-		private DirectoryTreeState internalState2 = DirectoryTreeState.Normal;
+		private DirectoryTreeState internalState = DirectoryTreeState.Normal;
 
 		public string NodePath {
 			get {
@@ -33,11 +33,11 @@ namespace NCvsLocalView.View
 
 		public Enum InternalState {
 			get {
-				return internalState2;
+				return internalState;
 			}
 			set {
 				// Setting the state rebuilds the context menu, so menu items read the new state.
-				internalState2 = (DirectoryTreeState)value;
+				internalState = (DirectoryTreeState)value;
 				RedrawContent();
 			}
 		}

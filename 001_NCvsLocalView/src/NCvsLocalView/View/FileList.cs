@@ -132,15 +132,15 @@ namespace NCvsLocalView.View
 
 		static readonly string fileListContextMenu = "/NCvs/Workspace/Views/LocalView/FileListContextMenu";
 
-		FileListState internalState2;
+		FileListState internalState;
 				
 		
 		public Enum InternalState {
 			get {
-				return internalState2;
+				return internalState;
 			}
 			set {
-				internalState2 = (FileListState)value;
+				internalState = (FileListState)value;
 				RedrawContent();
 			}
 		}
@@ -163,7 +163,7 @@ namespace NCvsLocalView.View
 
 		public FileList()
 		{
-			internalState2=FileListState.Normal;
+			internalState=FileListState.Normal;
 			Columns.Add("File", 200, HorizontalAlignment.Left);
 			Columns.Add("Rev.", 50, HorizontalAlignment.Left);
 			Columns.Add("Option", 50, HorizontalAlignment.Left);
