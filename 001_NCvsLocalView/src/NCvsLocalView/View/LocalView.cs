@@ -21,12 +21,12 @@ namespace NCvsLocalView.View
 	{
 		Core.Gui.IWorkbenchWindow myWorkspaceWindow;
 		
-		Splitter splitter1 = new Splitter();
-		Splitter splitter2 = new Splitter();
+		Splitter treeSplitter = new Splitter();
+		Splitter statusTextSplitter = new Splitter();
 		DirectoryTree filetree;
 		FileList filelister = new FileList();
 		RichTextBox statusTextBox = new RichTextBox();
-		NCvsStatusBar statusBar1 = new NCvsStatusBar();
+		NCvsStatusBar statusBar = new NCvsStatusBar();
 
 		public LocalView()
 		{
@@ -56,7 +56,7 @@ namespace NCvsLocalView.View
 		
 		public NCvsStatusBar StatusBar {
 			get {
-				return statusBar1;
+				return statusBar;
 			}
 		}
 		
@@ -71,10 +71,10 @@ namespace NCvsLocalView.View
 		}
 
 		private void InitializeComponent() {
-			statusBar1.Location = new System.Drawing.Point(0, 461);
-			statusBar1.Name = "statusBar1";
-			statusBar1.Size = new System.Drawing.Size(728, 20);
-			statusBar1.TabIndex = 2;
+			statusBar.Location = new System.Drawing.Point(0, 461);
+			statusBar.Name = "statusBar1";
+			statusBar.Size = new System.Drawing.Size(728, 20);
+			statusBar.TabIndex = 2;
 			this.ClientSize = new System.Drawing.Size(728, 481);
 	    	this.Dock = DockStyle.Fill;
 			
@@ -94,23 +94,23 @@ namespace NCvsLocalView.View
 			filelister.TabIndex = 3;
 			filelister.ItemActivate += new System.EventHandler(this.FileSelected);
 			
-            splitter1.Dock = System.Windows.Forms.DockStyle.Left;
-            splitter1.Location = new System.Drawing.Point(0, 179);
-            splitter1.Size = new System.Drawing.Size(3, 148);
-            splitter1.TabIndex = 2;
-            splitter1.TabStop = false;
+            treeSplitter.Dock = System.Windows.Forms.DockStyle.Left;
+            treeSplitter.Location = new System.Drawing.Point(0, 179);
+            treeSplitter.Size = new System.Drawing.Size(3, 148);
+            treeSplitter.TabIndex = 2;
+            treeSplitter.TabStop = false;
 
 			statusTextBox.Dock = DockStyle.Bottom;
 
-            splitter2.Dock = System.Windows.Forms.DockStyle.Bottom;
-            splitter2.Size = new System.Drawing.Size(148, 3);
+            statusTextSplitter.Dock = System.Windows.Forms.DockStyle.Bottom;
+            statusTextSplitter.Size = new System.Drawing.Size(148, 3);
 			
 			Controls.Add(filelister);
-			Controls.Add(splitter1);
+			Controls.Add(treeSplitter);
 			Controls.Add(filetree);
-			Controls.Add(splitter2);
+			Controls.Add(statusTextSplitter);
 			Controls.Add(statusTextBox);
-			Controls.AddRange(new System.Windows.Forms.Control[] { statusBar1 });
+			Controls.AddRange(new System.Windows.Forms.Control[] { statusBar });
 			
 			ResumeLayout(false);
 		}
